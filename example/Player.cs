@@ -3,6 +3,7 @@ using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.Events;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 /// <summary>
@@ -56,7 +57,11 @@ public static class Player
             Host.Out.WriteLine("? " + line + ": " + e.Message);
             return;
         }
+        string scene = SceneManager.GetActiveScene().name;
         Host.Frame();
+        // A scene loaded at the end of that frame is seen after its first frame, as in Unity.
+        if (SceneManager.GetActiveScene().name != scene)
+            Host.Frame();
     }
 
     static float Number(string word)

@@ -40,15 +40,38 @@ static class Game
 
     public static void Load(string scene)
     {
+        int start = output.ToString().Length;
         SceneManager.LoadScene(scene);
         Host.Frame();
         Host.Frame();
+        Xunit.Assert.DoesNotContain("[error]", Log.Substring(start));
     }
 
     public static void Do(params string[] commands)
     {
         foreach (string command in commands)
+        {
+            int start = Log.Length;
             Player.Do(command);
+            Xunit.Assert.DoesNotContain("[error]", Log.Substring(start));
+        }
+    }
+
+    public static bool Shown(string name)
+    {
+        return GameObject.Find(name);
+    }
+
+    public static string Scene => SceneManager.GetActiveScene().name;
+
+    /// <summary>
+    /// What the player sees now, as the example's show prints it.
+    /// </summary>
+    public static string Screen()
+    {
+        int start = Log.Length;
+        Host.Show();
+        return Log.Substring(start);
     }
 
     public static T Get<T>(string name)
