@@ -202,10 +202,9 @@ public class ActivityMaanger : MonoBehaviour
                     if (i == 1)
                     {
                         PaintManager.Instance.AssignDressUpdatedFaceToDressUpMat();
-                        // Tweens DRESSUP[1], not SHOOT[1], even though the photo group is what is
-                        // being shown.
-                        DRESSUP[i].GetComponent<TweenPosition>().ResetToBeginning();
-                        DRESSUP[i].GetComponent<TweenPosition>().PlayForward();
+                        // Slides the photo group's element 1 in, as every other stage does.
+                        SHOOT[i].GetComponent<TweenPosition>().ResetToBeginning();
+                        SHOOT[i].GetComponent<TweenPosition>().PlayForward();
                         GameAnalytics.NewDesignEvent("UI_Navigation : DressUp_Screen : Screen_Closed");
                         GameAnalytics.NewDesignEvent("UI_Navigation : Shoot_Screen : Screen_Opened");
                         if (Application.platform == RuntimePlatform.Android && PlayerPrefs.GetInt("RemoveAds") == 0)
