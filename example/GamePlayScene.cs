@@ -381,7 +381,7 @@ public static partial class Scenes
         Transform makeup = Obj("MakeupCharacter", world).transform;
         Face(makeup, face);
         makeUp.HairQuad = HairQuad(makeup, hair);
-        makeUp.LipsSpriteRenderer = Spr("Lips", makeup, 0, -0.9f, "Lips-Natural");
+        makeUp.LipsSpriteRenderer = Spr("LipsSprite", makeup, 0, -0.9f, "Lips-Natural");
         makeUp.EyeBallSpriteRenderer1 = Spr("EyeBall-Left", makeup, -0.8f, 0.6f, "Eye-Brown");
         makeUp.EyeBallSpriteRenderer2 = Spr("EyeBall-Right", makeup, 0.8f, 0.6f, "Eye-Brown");
         makeUp.EyesAnimation = Spr("Eyes", makeup, 0, 0.6f, "Eyes-0");
@@ -478,7 +478,7 @@ public static partial class Scenes
         dressUp.ShoesSpriteRenderer = Spr("Shoes", dress, 0, -8f, "Shoes-0");
         dressUp.EyeBallSpriteRenderer1 = Spr("EyeBall-Left", dress, -0.8f, 0.6f, "Eye-Brown");
         dressUp.EyeBallSpriteRenderer2 = Spr("EyeBall-Right", dress, 0.8f, 0.6f, "Eye-Brown");
-        dressUp.LipsSpriteRenderer = Spr("Lips", dress, 0, -0.9f, "Lips-Natural");
+        dressUp.LipsSpriteRenderer = Spr("LipsSprite", dress, 0, -0.9f, "Lips-Natural");
         look.EyeBrowsDressUp = Spr("EyeBrows", dress, 0, 1.1f);
         dressUp.HairTexture = hairStyles;
         dressUp.LipsSprite = lips;

@@ -57,6 +57,18 @@ static class Game
         }
     }
 
+    /// <summary>
+    /// Moves on through the game play stages, as the Next button does once the spa is done.
+    /// </summary>
+    public static void NextStages(int count)
+    {
+        for (int i = 0; i < count; i++)
+        {
+            Get<ActivityMaanger>("Managers").NextActivity();
+            Do("wait 1");
+        }
+    }
+
     public static bool Shown(string name)
     {
         return GameObject.Find(name);
