@@ -195,6 +195,7 @@ public static partial class Scenes
         GameObject fast = Btn("FastSpeed", hud, () => ui.TimeScaleIncrease("FastSpeed")).gameObject;
         Lock(fast, () => { ui.GameObjectToUnLock(fast); ui.RewardedVideoBtnPressedAndCheckAvailibility(); });
         Btn("NormalSpeed", hud, () => ui.TimeScaleDecrease("FastSpeed"));
+        Btn("Menu", hud, () => ui.LoadLevel("MainMenu"));
 
         ui.pausePopup = Panel("PausePopup", canvas);
         Btn("Resume", ui.pausePopup.transform, ui.ResumeDelay);

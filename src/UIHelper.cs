@@ -337,18 +337,22 @@ public class UIHelper : MonoBehaviour
 
 	public void playButtonSounds()
 	{
+		audioSource.PlayOneShot(btnClick);
 	}
 
 	public void playPopUpSounds()
 	{
+		audioSource.PlayOneShot(popUp);
 	}
 
 	public void FailSound()
 	{
+		audioSource.PlayOneShot(fail);
 	}
 
 	public void SuccessSounds()
 	{
+		audioSource.PlayOneShot(success);
 	}
 
 	
