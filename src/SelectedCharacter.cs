@@ -27,12 +27,14 @@ public class SelectedCharacter : MonoBehaviour
         {
             EyeBrowsSPA.GetComponent<SpriteRenderer>().sprite = EyeBrowsSp[1];
             EyeBrowsMakeUp.GetComponent<SpriteRenderer>().sprite = EyeBrowsSp[1];
+			EyeBrowsDressUp.GetComponent<SpriteRenderer>().sprite = EyeBrowsSp[1];
             Hair.mainTexture = HairTex[1];
         }
         if (Constants.FacePaintCharacter == "Character-3")
         {
             EyeBrowsSPA.GetComponent<SpriteRenderer>().sprite = EyeBrowsSp[2];
             EyeBrowsMakeUp.GetComponent<SpriteRenderer>().sprite = EyeBrowsSp[2];
+			EyeBrowsDressUp.GetComponent<SpriteRenderer>().sprite = EyeBrowsSp[2];
             Hair.mainTexture = HairTex[2];
         }
     }	
