@@ -241,7 +241,7 @@ public static partial class Scenes
         look.EyeBrowsSPA = Spr("EyeBrows", spa, 0, 1.1f);
         GameObject[] hairs = Enumerable.Range(0, 12).Select(i => Target("EyebrowHair" + (i + 1), "EyebrowsHair", spa, i < 6 ? -1.5f + 0.2f * i : 0.5f + 0.2f * (i - 6), 1f, 0.1f, 0.1f)).ToArray();
         foreach (GameObject eyebrowHair in hairs)
-            eyebrowHair.AddComponent<Rigidbody>();
+            eyebrowHair.AddComponent<Rigidbody>().isKinematic = true;
         GameObject[] pimples = Enumerable.Range(0, 16).Select(i => Target("Pimple" + (i + 1), "Pimple", spa, (i < 8 ? -1 : 1) * (1.1f + 0.2f * (i % 4)), -0.2f - 0.3f * (i % 8 / 4), 0.15f, 0.15f)).ToArray();
         GameObject[] circles = { Target("DarkCircle-Left", "DarkCircle", spa, -0.8f, 0.2f, 0.6f, 0.2f), Target("DarkCircle-Right", "DarkCircle", spa, 0.8f, 0.2f, 0.6f, 0.2f) };
         GameObject[] cucumbers = { Target("Cucumber-Left", "Cucumber", spa, -0.8f, 0.6f, 0.6f, 0.4f), Target("Cucumber-Right", "Cucumber", spa, 0.8f, 0.6f, 0.6f, 0.4f) };

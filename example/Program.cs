@@ -11,7 +11,14 @@ public static class Program
     public static void Main(string[] args)
     {
         if (args.Length > 0)
-            Host.SetPlatform(Enum.Parse<RuntimePlatform>(args[0]));
+        {
+            if (!Enum.TryParse(args[0], out RuntimePlatform platform))
+            {
+                Console.WriteLine("usage: dotnet run --project example [-- Android|OSXEditor]");
+                return;
+            }
+            Host.SetPlatform(platform);
+        }
         Scenes.Register();
         SceneManager.LoadScene("MainMenu");
         Host.Frame();

@@ -69,6 +69,11 @@ static class Game
         }
     }
 
+    public static int Count(string line)
+    {
+        return Log.Split('\n').Count(l => l == line);
+    }
+
     public static bool Shown(string name)
     {
         return GameObject.Find(name);

@@ -27,7 +27,7 @@ public class MenuTests
         PlayerPrefs.SetInt("RemoveAds", 1);
         Game.Load("MainMenu");
         Assert.False(Game.Shown("RemoveAds"));
-        Assert.Single(Game.Log.Split('\n'), line => line == "[ads] banner 0 shown");
+        Assert.Equal(1, Game.Count("[ads] banner 0 shown"));
     }
 
     [Fact]
@@ -192,7 +192,7 @@ public class MenuTests
             Assert.True(Game.Shown(page));
             Assert.Equal(page == "Animal", Game.Shown("Select"));
         }
-        Assert.Equal(5, Game.Log.Split('\n').Count(line => line == "[sound] PageTurn"));
+        Assert.Equal(5, Game.Count("[sound] PageTurn"));
         Game.Do("click Select");
         Assert.Equal(0, Constants.FacePaintTheme);
         Assert.Equal(1, PlayerPrefs.GetInt("PageHint"));

@@ -11,11 +11,6 @@ public class SessionTests
         Game.NextStages(next);
     }
 
-    static int Count(string line)
-    {
-        return Game.Log.Split('\n').Count(l => l == line);
-    }
-
     [Fact]
     public void DressUpPiecesAreChosenByNameInOneOpenCategory()
     {
@@ -26,8 +21,8 @@ public class SessionTests
         Assert.Equal("Shoes-1", DressUPManager.Instance.ShoesSpriteRenderer.GetComponent<SpriteRenderer>().sprite.name);
         Assert.Equal("Dress-2", DressUPManager.Instance.DressSpriteRenderer.GetComponent<SpriteRenderer>().sprite.name);
         Assert.Equal("Hair-2", DressUPManager.Instance.HairQuad.GetComponent<MeshRenderer>().material.mainTexture.name);
-        Assert.Equal(4, Count("[particles] DressUpSparkles"));
-        Assert.Equal(4, Count("[sound] ActivityDone"));
+        Assert.Equal(4, Game.Count("[particles] DressUpSparkles"));
+        Assert.Equal(4, Game.Count("[sound] ActivityDone"));
     }
 
     [Fact]
@@ -69,7 +64,7 @@ public class SessionTests
         Game.Do("wait 0.2");
         Assert.Equal(0f, Time.timeScale);
         Game.Do("click Pause");
-        Assert.Equal(1, Count("[ads] interstitial 1 shown"));
+        Assert.Equal(1, Game.Count("[ads] interstitial 1 shown"));
     }
 
     [Fact]

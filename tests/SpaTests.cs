@@ -17,11 +17,6 @@ public class SpaTests
         Game.Do("wait 0.5");
     }
 
-    static int Count(string line)
-    {
-        return Game.Log.Split('\n').Count(l => l == line);
-    }
-
     [Fact]
     public void StagesGoForwardToThePhotoAndBack()
     {
@@ -111,7 +106,7 @@ public class SpaTests
         SPAManager.instance.PimpleCol(true);
         for (int i = 1; i <= 15; i++)
             Game.Do("drag PimpleTool Pimple" + i);
-        Assert.Equal(15, Count("[sound] PimplePoping"));
+        Assert.Equal(15, Game.Count("[sound] PimplePoping"));
         Assert.DoesNotContain("(PimplesOnCheecks)", Game.Log);
         Game.Do("drag PimpleTool Pimple16", "wait 1");
         Assert.Contains("[analytics] UI_Navigamtion : SPA_Screen : Activity_Completed : (PimplesOnCheecks)", Game.Log);
@@ -140,7 +135,7 @@ public class SpaTests
         Game.Do("drag CucumberTool-Right Cucumber-Right");
         Assert.Contains("[analytics] UI_Navigamtion : SPA_Screen : Activity_Completed : (CucumbersOnEye)", Game.Log);
         // The towel's and the two cucumbers'
-        Assert.Equal(3, Count("[sound] ItemDone"));
+        Assert.Equal(3, Game.Count("[sound] ItemDone"));
     }
 
     [Fact]
@@ -167,7 +162,7 @@ public class SpaTests
             Game.Do("drag Tweezer EyebrowHair" + i);
         Assert.DoesNotContain("(EyeBrowsPlucking)", Game.Log);
         Game.Do("drag Tweezer EyebrowHair12");
-        Assert.Equal(12, Count("[sound] EyeBrowPlucking"));
+        Assert.Equal(12, Game.Count("[sound] EyeBrowPlucking"));
         Assert.Contains("(EyeBrowsPlucking)", Game.Log);
     }
 

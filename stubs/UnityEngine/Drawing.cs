@@ -176,10 +176,6 @@ namespace UnityEngine
         readonly Color fill;
         Color[] pixels;
 
-        public Texture2D(int width, int height) : this(width, height, Color.white)
-        {
-        }
-
         /// <summary>
         /// Not Unity API: the host's blank placeholder in one colour.
         /// </summary>

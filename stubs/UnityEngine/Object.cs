@@ -178,11 +178,6 @@ namespace UnityEngine
         {
             return gameObject.GetComponent<T>();
         }
-
-        public bool CompareTag(string t)
-        {
-            return gameObject.CompareTag(t);
-        }
     }
 
     public class Behaviour : Component
@@ -243,11 +238,7 @@ namespace UnityEngine
         public Vector3 localPosition;
         public Vector3 localScale = Vector3.one;
 
-        public Transform parent
-        {
-            get { return parentTransform; }
-            set { SetParent(value); }
-        }
+        public Transform parent => parentTransform;
 
         // Keeps localPosition, so the object moves with its new parent.
         public void SetParent(Transform p)

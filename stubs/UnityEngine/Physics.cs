@@ -69,7 +69,7 @@ namespace UnityEngine
 
     public class Rigidbody : Component
     {
-        public bool isKinematic = true;
+        public bool isKinematic;
     }
 
     public struct RaycastHit
