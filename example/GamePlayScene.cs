@@ -193,7 +193,7 @@ public static partial class Scenes
         HudButton(Btn("Objective", hud, ui.Objective), ui.btnClick);
         HudButton(Btn("RateUs", hud, ui.RateUs), ui.btnClick);
         GameObject fast = Btn("FastSpeed", hud, () => ui.TimeScaleIncrease("FastSpeed")).gameObject;
-        Lock(fast, () => { ui.GameObjectToUnLock(fast); ui.RewardedVideoBtnPressedAndCheckAvailibility(); });
+        Lock(fast, () => ui.GameObjectToUnLock(fast), ui.RewardedVideoBtnPressedAndCheckAvailibility);
         Btn("NormalSpeed", hud, () => ui.TimeScaleDecrease("FastSpeed"));
         Btn("Menu", hud, () => ui.LoadLevel("MainMenu"));
 
@@ -417,7 +417,7 @@ public static partial class Scenes
         makeUp.NeckPieceSprite = neckPieces;
         Items(makeUp.CatagoriesArray[5], neckPieces, makeUp.OnClickChangeNeckPiece);
         GameObject lockedHair = makeUp.CatagoriesArray[0].transform.GetChild(2).gameObject;
-        Lock(lockedHair, () => { ui.GameObjectToUnLock(lockedHair); ui.RewardedVideoBtnPressedAndCheckAvailibility(); });
+        Lock(lockedHair, () => ui.GameObjectToUnLock(lockedHair), ui.RewardedVideoBtnPressedAndCheckAvailibility);
 
         makeUp.FacePaintMasks = Themes.Select(t => Obj(t + "Masks", makeUp.CatagoriesArray[6].transform)).ToArray();
         for (int t = 0; t < Themes.Length; t++)
@@ -456,7 +456,7 @@ public static partial class Scenes
         makeUp.Hint.AddComponent<TweenScale>();
         makeUp.Hint.transform.localScale = Vector3.zero;
         GameObject bigBrush = Btn("BigBrush", makeupUI.transform, () => ui.IncreaseRadius("BigBrush")).gameObject;
-        Lock(bigBrush, () => { ui.GameObjectToUnLock(bigBrush); ui.RewardedVideoBtnPressedAndCheckAvailibility(); });
+        Lock(bigBrush, () => ui.GameObjectToUnLock(bigBrush), ui.RewardedVideoBtnPressedAndCheckAvailibility);
         Btn("SmallBrush", makeupUI.transform, () => ui.DecreaseRadius("BigBrush"));
         makeUp.audiosSource = Sound(managers);
         makeUp.activityDoneClip = activityDone;
@@ -500,7 +500,7 @@ public static partial class Scenes
         Items(dressUp.CatagoriesArray[5], dressUp.ShoesSprite, dressUp.OnClickChangeShoesPiece);
         Items(dressUp.CatagoriesArray[6], dressUp.DressSprite, dressUp.OnClickChangeDressPiece);
         GameObject lockedDressHair = dressUp.CatagoriesArray[0].transform.GetChild(2).gameObject;
-        Lock(lockedDressHair, () => { ui.GameObjectToUnLock(lockedDressHair); ui.RewardedVideoBtnPressedAndCheckAvailibility(); });
+        Lock(lockedDressHair, () => ui.GameObjectToUnLock(lockedDressHair), ui.RewardedVideoBtnPressedAndCheckAvailibility);
         dressUp.StarsParticles = Sparkles("DressUpSparkles", effects);
         dressUp.audiosource = Sound(managers);
         dressUp.ActivityDoneSound = activityDone;

@@ -95,7 +95,7 @@ public static partial class Scenes
     /// A lock over an item: child 0 of the item, a button that starts the rewarded unlock, hidden
     /// by UnlockPlayerPref once the item's pref is 1.
     /// </summary>
-    static void Lock(GameObject item, UnityAction unlock)
+    static void Lock(GameObject item, params UnityAction[] unlock)
     {
         Btn("Lock", item.transform, unlock);
         item.AddComponent<UnlockPlayerPref>();
@@ -187,11 +187,7 @@ public static partial class Scenes
             GameObject character = Btn(name, canvas).gameObject;
             character.GetComponent<Button>().onClick.AddListener(() => characters.CharacterSelect(character));
             if (name != "Character-1")
-                Lock(character, () =>
-                {
-                    characters.GameObjectToUnLock(character);
-                    characters.RewardedVideoBtnPressedAndCheckAvailibility();
-                });
+                Lock(character, () => characters.GameObjectToUnLock(character), characters.RewardedVideoBtnPressedAndCheckAvailibility);
         }
         Btn("Back", canvas, characters.Back);
         characters.RewaredVideoAvailablePanel = VideoPanel(canvas, characters.RewaredVideo);
