@@ -222,6 +222,7 @@ public class UIHelper : MonoBehaviour
 	public void ResumeDelay()
 	{
 		playButtonSounds();
+		RunTime();
 		// Invoke finds these methods by name, so renaming Resume, Home and the others breaks the
 		// buttons without any error.
 		Invoke("Resume" ,1.0f);
@@ -230,6 +231,7 @@ public class UIHelper : MonoBehaviour
 	public void PauseHomeDelay()
 	{
 		playButtonSounds();
+		RunTime();
 		Invoke("Home" ,1.0f);
 		GameAnalytics.NewDesignEvent("UI_Navigation : Gameplay_Screen : Home_BtnClick");
 		if(Application.platform == RuntimePlatform.Android && PlayerPrefs.GetInt("RemoveAds") == 0)
@@ -241,6 +243,7 @@ public class UIHelper : MonoBehaviour
 	public void RestartDelay()
 	{
 		playButtonSounds();
+		RunTime();
 		Invoke("Restart" ,1.0f);
 		failPopUp.SetActive(false);
 		PlayGpMusic();
@@ -249,6 +252,7 @@ public class UIHelper : MonoBehaviour
 	public void HomeDelay()
 	{
 		playButtonSounds();
+		RunTime();
 		Invoke("Home" ,1.0f);
 	}
 
@@ -261,6 +265,7 @@ public class UIHelper : MonoBehaviour
 	public void NextDelay()
 	{
 		playButtonSounds();
+		RunTime();
 		Invoke("Next" ,0.0f);
 	}
 
@@ -444,12 +449,26 @@ public class UIHelper : MonoBehaviour
 		}
 	}
 	
+	bool stopTime;
+
 	IEnumerator WaitToZeroTimeScale() 
 	{
+		stopTime = true;
 		// WaitForSeconds counts scaled time, so it never finishes while timeScale is already 0.
 		yield return new WaitForSeconds(waitToTimeScaleZero);
-		Time.timeScale =0;
+		if(stopTime)
+		{
+			Time.timeScale =0;
+		}
 	} 
+
+	// The player's choice on a popup sets time running again, so its Invoke fires, and a wait
+	// still pending no longer stops it.
+	void RunTime()
+	{
+		stopTime = false;
+		Time.timeScale = 1;
+	}
 
 	public void UnLockAllDelay(string skuID)
 	{

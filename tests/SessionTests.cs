@@ -52,7 +52,7 @@ public class SessionTests
     }
 
     [Fact]
-    public void PauseStopsMusicAndTimeAfterTheWaitWithOneInterstitial()
+    public void PauseStopsMusicAndTimeAfterTheWaitUntilResumeOrHome()
     {
         Stage(0, RuntimePlatform.Android);
         Game.Do("click Pause");
@@ -63,8 +63,14 @@ public class SessionTests
         Assert.Equal(1f, Time.timeScale);
         Game.Do("wait 0.2");
         Assert.Equal(0f, Time.timeScale);
-        Game.Do("click Pause");
+        Game.Do("click Resume", "wait 1.1");
+        Assert.False(Game.Shown("PausePopup"));
+        Assert.Contains("[sound] GamePlayMusic plays", Game.Log);
+        Game.Do("click Pause", "click Resume", "wait 3");
+        Assert.Equal(1f, Time.timeScale);
         Assert.Equal(1, Game.Count("[ads] interstitial 1 shown"));
+        Game.Do("click Pause", "wait 1", "click PauseHome", "wait 1.1");
+        Assert.Equal("MainMenu", Game.Scene);
     }
 
     [Fact]
@@ -97,6 +103,8 @@ public class SessionTests
         Assert.Equal(0f, Time.timeScale);
         Game.Do("click NextLevel");
         Assert.Equal("LevelSelection", Game.Scene);
+        Game.Do("click Level1", "wait 3.5");
+        Assert.Equal("GamePlay", Game.Scene);
     }
 
     [Fact]
@@ -133,7 +141,7 @@ public class SessionTests
     }
 
     [Fact]
-    public void GivingUpShowsTheFailPopupAndStopsTime()
+    public void GivingUpShowsTheFailPopupAndStopsTimeUntilRetry()
     {
         Stage(0);
         Game.Do("click Pause", "click GiveUp");
@@ -141,6 +149,9 @@ public class SessionTests
         Assert.Contains("[sound] Fail", Game.Log);
         Game.Do("wait 1");
         Assert.Equal(0f, Time.timeScale);
+        Game.Do("click Retry", "wait 1.1");
+        Assert.Equal(2, Game.Count("[scene] GamePlay"));
+        Assert.Equal(1f, Time.timeScale);
     }
 
     [Fact]
