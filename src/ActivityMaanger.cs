@@ -145,6 +145,7 @@ public class ActivityMaanger : MonoBehaviour
                         }
                     }
                 }
+                NextBtn.SetActive(true);
                 break;
 
             //Activity Dress Up
@@ -180,6 +181,7 @@ public class ActivityMaanger : MonoBehaviour
                         }
                     }
                 }
+                NextBtn.SetActive(true);
                 break;
 
             //Activity Take Pic
@@ -213,8 +215,8 @@ public class ActivityMaanger : MonoBehaviour
                         }
                     }
                 }
-                // The photo stage is last, so Next is hidden; stepping back does not show it
-                // again.
+                // The photo stage is last, so Next is hidden; the make-up and dress-up stages
+                // show it again.
                 NextBtn.SetActive(false);
                 break;
         }

@@ -38,9 +38,14 @@ public class SpaTests
         Game.Do("wait 1");
         Assert.Equal(Vector3.zero, GameObject.Find("ShootUI").transform.localPosition);
         Assert.False(Game.Shown("Next"));
-        Assert.Contains("[analytics] UI_Navigation : Shoot_Screen : Screen_Opened", Game.Log);
+        Game.Do("click Previous");
+        Assert.True(Game.Shown("DressUpUI") && Game.Shown("Next"));
+        Game.Do("click Next");
+        Assert.InRange(GameObject.Find("ShootUI").transform.localPosition.y, -10f, -9f);
+        Assert.False(Game.Shown("Next"));
+        Assert.Equal(2, Game.Count("[analytics] UI_Navigation : Shoot_Screen : Screen_Opened"));
         Game.Do("click Previous", "click Previous");
-        Assert.True(Game.Shown("MakeupCharacter"));
+        Assert.True(Game.Shown("MakeupCharacter") && Game.Shown("Next"));
         Game.Do("click Previous");
         Assert.Equal("Loading", Game.Scene);
         Game.Load("GamePlay");
