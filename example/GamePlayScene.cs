@@ -220,8 +220,8 @@ public static partial class Scenes
         Btn("Later", ui.rateUsPopup.transform, ui.RateLaterPressedDelay);
         ui.objectivePopup = Panel("ObjectivePopup", canvas);
         Btn("CloseObjective", ui.objectivePopup.transform, ui.CloseObjectivePressedDelay);
-        ui.RewaredVideoAvailablePanel = VideoPanel(canvas, ui.RewaredVideo);
-        ui.NoRewaredVideoAvailablePanel = NoVideoPanel(canvas);
+        ui.RewaredVideoAvailablePanel = VideoPanel(canvas, ui.RewaredVideo, ui.ResetAllBools);
+        ui.NoRewaredVideoAvailablePanel = NoVideoPanel(canvas, ui.ResetAllBools);
         offer.RewaredVideoAvailablePanel = ui.RewaredVideoAvailablePanel;
         offer.NoRewaredVideoAvailablePanel = ui.NoRewaredVideoAvailablePanel;
         Offer(offer, canvas, ui.RewardedVideoBtnPressedAndCheckAvailibility);
@@ -361,7 +361,7 @@ public static partial class Scenes
         Colliders(8, spaManager.DrakCircleCol);
         Colliders(10, spaManager.EyebrowCol);
 
-        string[] boosters = { "BoosterAeloVera", "BoosterMud", "BoosterSteam" };
+        string[] boosters = { "BoosterMaskAeloVera", "BoosterMaskMud", "BoosterSteam" };
         UnityAction[] pending = { tools.BoosterAeloVera, tools.BoosterMud, tools.BoosterSteam };
         tools.Boosters = Arts("AloeVeraBooster", "MudBooster", "SteamBooster");
         tools.BoostersOriginal = Arts("AloeVera", "Mud", "Steamer");

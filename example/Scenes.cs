@@ -101,18 +101,18 @@ public static partial class Scenes
         item.AddComponent<UnlockPlayerPref>();
     }
 
-    static GameObject VideoPanel(Transform parent, UnityAction watch)
+    static GameObject VideoPanel(Transform parent, UnityAction watch, params UnityAction[] cancel)
     {
         GameObject panel = Panel("VideoPanel", parent);
         Btn("Watch", panel.transform, watch);
-        Btn("Cancel", panel.transform, Close(panel));
+        Btn("Cancel", panel.transform, cancel).onClick.AddListener(Close(panel));
         return panel;
     }
 
-    static GameObject NoVideoPanel(Transform parent)
+    static GameObject NoVideoPanel(Transform parent, params UnityAction[] ok)
     {
         GameObject panel = Panel("NoVideoPanel", parent);
-        Btn("OK", panel.transform, Close(panel));
+        Btn("OK", panel.transform, ok).onClick.AddListener(Close(panel));
         return panel;
     }
 

@@ -134,11 +134,6 @@ public class ToolManager : MonoBehaviour
 
 	public void OnBooster()
 	{
-		// These keys are zeroed first, so the == 0 checks below always pass.
-		PlayerPrefs.SetInt("BoosterMaskAeloVera",0);
-		PlayerPrefs.SetInt("BoosterMaskMud",0);
-		PlayerPrefs.SetInt("BoosterSteam",0);
-
 		// Off Android, or with no rewarded ad ready in slot 2, no booster button changes and the
 		// booster flags keep their values.
 		if(Application.platform == RuntimePlatform.Android && ConsoliAds.Instance.IsRewardedVideoAvailable(2))
@@ -352,6 +347,7 @@ public class ToolManager : MonoBehaviour
 		PlayerPrefs.SetInt(Constants.ActivityPrefs,1);
 		
 		UnLockItem();
+		UIHelper.Instance.ResetAllBools();
 	}
 
      GameObject gameObj;

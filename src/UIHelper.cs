@@ -161,6 +161,7 @@ public class UIHelper : MonoBehaviour
         Constants.isLevelFailedHealth = false;
         Constants.isLevelFailedTime = false;
 		Constants.isLevelRevivePanel = false;
+		ResetAllBools();
 
 		if(Application.platform == RuntimePlatform.Android)
 	     {

@@ -55,7 +55,7 @@ public class ComponentTests
         booster.SetActive(true);
         Game.Do("wait 1.1");
         Assert.True(booster.activeSelf);
-        PlayerPrefs.SetInt("BoosterMud", 1);
+        PlayerPrefs.SetInt("BoosterMaskMud", 1);
         Game.Do("wait 1");
         Assert.False(booster.activeSelf);
     }

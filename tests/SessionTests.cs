@@ -191,6 +191,8 @@ public class SessionTests
         Game.Do("click Character-2", "click Watch");
         Assert.Equal(1, PlayerPrefs.GetInt("Character-2"));
         Assert.Equal("ThemeSelection", Game.Scene);
+        Game.Do("wait 1", "click Unlock-Animal", "click Watch", "click Select", "wait 4", "click FastSpeed", "click Watch");
+        Assert.Equal(1, PlayerPrefs.GetInt("FastSpeed"));
     }
 
     [Fact]

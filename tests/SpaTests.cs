@@ -11,6 +11,11 @@ public class SpaTests
     static void Spa(int step, RuntimePlatform platform = RuntimePlatform.LinuxPlayer)
     {
         Game.Start(platform, "GamePlay");
+        Tools(step);
+    }
+
+    static void Tools(int step)
+    {
         Game.Do("wait 1", "drag TowelTool Towel");
         for (int i = 1; i < step; i++)
             Game.Do("click NextTool");
@@ -188,18 +193,30 @@ public class SpaTests
         Assert.Contains("(Steam)", Game.Log);
     }
 
-    [Fact]
-    public void ABoosterOnItsStepSwapsTheToolImageAfterAWatchedVideo()
+    [Theory]
+    [InlineData(6, "BoosterMaskAeloVera", "AloeVeraProduct", "AloeVeraBooster")]
+    [InlineData(9, "BoosterMaskMud", "MudProduct", "MudBooster")]
+    [InlineData(15, "BoosterSteam", "Steamer", "SteamBooster")]
+    public void AWonBoosterKeepsItsToolImageAndTheNextVideoUnlocksAPlainItem(int step, string booster, string tool, string sprite)
     {
-        Spa(6, RuntimePlatform.Android);
-        Assert.True(Game.Shown("BoosterAeloVera"));
-        Assert.Equal(new Vector3(8, -3, 0), GameObject.Find("BoosterAeloVera").transform.localPosition);
-        Game.Do("click BoosterAeloVera", "click Watch");
-        Assert.Equal("AloeVeraBooster", Game.Get<Image>("AloeVeraProduct").sprite.name);
+        Spa(step, RuntimePlatform.Android);
+        Assert.True(Game.Shown(booster));
+        Assert.Equal(new Vector3(8, -3, 0), GameObject.Find(booster).transform.localPosition);
+        Game.Do("click " + booster, "click Watch");
+        Assert.Equal(sprite, Game.Get<Image>(tool).sprite.name);
         Assert.Contains("[particles] BoosterSparkles", Game.Log);
         Assert.Contains("[sound] Sparkle", Game.Log);
-        Assert.False(Game.Shown("BoosterAeloVera"));
+        Assert.False(Game.Shown(booster));
         Assert.False(Game.Shown("VideoPanel"));
+        Game.Do("wait 1.1", "click FastSpeed", "click Watch");
+        Assert.Equal(1, PlayerPrefs.GetInt("FastSpeed"));
+        Game.Do("click BackTool", "wait 1", "click NextTool");
+        Assert.Equal(sprite, Game.Get<Image>(tool).sprite.name);
+        Assert.False(Game.Shown(booster));
+        Game.Load("GamePlay");
+        Tools(step);
+        Assert.Equal(sprite, Game.Get<Image>(tool).sprite.name);
+        Assert.False(Game.Shown(booster));
     }
 
     [Fact]
@@ -208,12 +225,18 @@ public class SpaTests
         Game.Start(RuntimePlatform.Android, "GamePlay");
         Game.Do("drag TowelTool Towel", "click NextTool", "click NextTool", "click NextTool", "click NextTool", "click NextTool");
         Assert.Equal(6, SPAManager.toolNo);
-        Assert.False(Game.Shown("BoosterAeloVera"));
+        Assert.False(Game.Shown("BoosterMaskAeloVera"));
         Game.Do("click BackTool", "wait 1");
-        Assert.False(Game.Shown("BoosterAeloVera"));
+        Assert.False(Game.Shown("BoosterMaskAeloVera"));
         Game.Do("click NextTool");
-        Assert.True(Game.Shown("BoosterAeloVera"));
+        Assert.True(Game.Shown("BoosterMaskAeloVera"));
         Game.Do("click NextTool");
-        Assert.False(Game.Shown("BoosterAeloVera"));
+        Assert.False(Game.Shown("BoosterMaskAeloVera"));
+        Game.Do("click BackTool", "click BoosterMaskAeloVera", "click Cancel", "click FastSpeed", "click Watch");
+        Assert.Equal(1, PlayerPrefs.GetInt("FastSpeed"));
+        Game.Do("click BoosterMaskAeloVera");
+        Assert.True(Game.Shown("NoVideoPanel"));
+        Game.Do("click OK");
+        Assert.False(Constants.isUsingBooster);
     }
 }
