@@ -220,8 +220,8 @@ public static partial class Scenes
         Btn("Later", ui.rateUsPopup.transform, ui.RateLaterPressedDelay);
         ui.objectivePopup = Panel("ObjectivePopup", canvas);
         Btn("CloseObjective", ui.objectivePopup.transform, ui.CloseObjectivePressedDelay);
-        ui.RewaredVideoAvailablePanel = VideoPanel(canvas, ui.RewaredVideo, ui.ResetAllBools);
-        ui.NoRewaredVideoAvailablePanel = NoVideoPanel(canvas, ui.ResetAllBools);
+        ui.RewaredVideoAvailablePanel = VideoPanel(canvas, ui.RewaredVideo);
+        ui.NoRewaredVideoAvailablePanel = NoVideoPanel(canvas);
         offer.RewaredVideoAvailablePanel = ui.RewaredVideoAvailablePanel;
         offer.NoRewaredVideoAvailablePanel = ui.NoRewaredVideoAvailablePanel;
         Offer(offer, canvas, ui.RewardedVideoBtnPressedAndCheckAvailibility);

@@ -101,18 +101,18 @@ public static partial class Scenes
         item.AddComponent<UnlockPlayerPref>();
     }
 
-    static GameObject VideoPanel(Transform parent, UnityAction watch, params UnityAction[] cancel)
+    static GameObject VideoPanel(Transform parent, UnityAction watch)
     {
         GameObject panel = Panel("VideoPanel", parent);
         Btn("Watch", panel.transform, watch);
-        Btn("Cancel", panel.transform, cancel).onClick.AddListener(Close(panel));
+        Btn("Cancel", panel.transform, Close(panel));
         return panel;
     }
 
-    static GameObject NoVideoPanel(Transform parent, params UnityAction[] ok)
+    static GameObject NoVideoPanel(Transform parent)
     {
         GameObject panel = Panel("NoVideoPanel", parent);
-        Btn("OK", panel.transform, ok).onClick.AddListener(Close(panel));
+        Btn("OK", panel.transform, Close(panel));
         return panel;
     }
 

@@ -188,7 +188,7 @@ public class SessionTests
         Stage(3, RuntimePlatform.Android);
         Game.Do("click TakePhoto", "click PolaroidHome");
         Assert.True(Game.Shown("UnlockAndPlayMore"));
-        Game.Do("click Character-2", "click Watch");
+        Game.Do("click Character-2", "click Cancel", "click Character-2", "click Watch");
         Assert.Equal(1, PlayerPrefs.GetInt("Character-2"));
         Assert.Equal("ThemeSelection", Game.Scene);
         Game.Do("wait 1", "click Unlock-Animal", "click Watch", "click Select", "wait 4", "click FastSpeed", "click Watch");

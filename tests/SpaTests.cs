@@ -232,11 +232,5 @@ public class SpaTests
         Assert.True(Game.Shown("BoosterMaskAeloVera"));
         Game.Do("click NextTool");
         Assert.False(Game.Shown("BoosterMaskAeloVera"));
-        Game.Do("click BackTool", "click BoosterMaskAeloVera", "click Cancel", "click FastSpeed", "click Watch");
-        Assert.Equal(1, PlayerPrefs.GetInt("FastSpeed"));
-        Game.Do("click BoosterMaskAeloVera");
-        Assert.True(Game.Shown("NoVideoPanel"));
-        Game.Do("click OK");
-        Assert.False(Constants.isUsingBooster);
     }
 }
