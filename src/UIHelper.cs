@@ -58,6 +58,11 @@ public class UIHelper : MonoBehaviour
 	{
 	}
 
+	void OnDestroy()
+	{
+		ConsoliAds.onRewardedVideoAdCompletedEvent -= UnLockCallBack ;
+	}
+
 	/// <summary>
 	/// Routes one ad reward by two flags: a plain item, an item after the game ends, or a booster.
 	/// When both flags are true, nothing is granted.
@@ -135,7 +140,9 @@ public class UIHelper : MonoBehaviour
 	public void RewaredVideo()
 	{
 		Debug.Log("Before Binding");
-		// Subscribes before showing, so the completion event is not missed.
+		// Subscribes before showing, so the completion event is not missed, and only once, so a
+		// video that did not play to the end leaves no second receiver.
+		ConsoliAds.onRewardedVideoAdCompletedEvent -= UnLockCallBack ;
 		ConsoliAds.onRewardedVideoAdCompletedEvent += UnLockCallBack ;
 		Debug.Log("after Binding");
 		ConsoliAds.Instance.ShowRewardedVideo(2);
@@ -316,7 +323,10 @@ public class UIHelper : MonoBehaviour
 	void Next()
 	{
 		SceneManager.LoadScene("LevelSelection");
-		CheckBgMusic.instance.gameObject.GetComponent<AudioSource>().enabled = true;
+		if(CheckBgMusic.instance)
+		{
+            CheckBgMusic.instance.gameObject.GetComponent<AudioSource>().enabled = true;
+		}
 	}
 
 	void RatePressed()

@@ -172,6 +172,22 @@ public class SessionTests
     }
 
     [Fact]
+    public void AVideoThatDoesNotPlayLeavesNoReceiverBehind()
+    {
+        Stage(1, RuntimePlatform.Android);
+        // The ready video is used up before Watch, so that Watch plays none to the end.
+        Game.Do("click Hair", "click Hair-3");
+        ConsoliAds.Instance.ShowRewardedVideo(2);
+        Game.Do("click Watch", "wait 1.1", "click Watch");
+        Assert.Equal(1, Game.Count("simpleItemCallBack"));
+        Game.Do("wait 1.1", "click FastSpeed");
+        ConsoliAds.Instance.ShowRewardedVideo(2);
+        Game.Do("click Watch", "click Menu", "wait 1.1", "key Escape", "click Character-2");
+        Assert.Equal(1, PlayerPrefs.GetInt("Character-2"));
+        Assert.Equal(0, PlayerPrefs.GetInt("FastSpeed"));
+    }
+
+    [Fact]
     public void AVideoWhileBothRoutingFlagsAreSetGrantsNothing()
     {
         Stage(1, RuntimePlatform.Android);
