@@ -141,7 +141,7 @@ public class SessionTests
     }
 
     [Fact]
-    public void GivingUpShowsTheFailPopupAndStopsTimeUntilRetry()
+    public void GivingUpShowsTheFailPopupAndStopsTimeUntilRetryOrHome()
     {
         Stage(0);
         Game.Do("click Pause", "click GiveUp");
@@ -152,6 +152,8 @@ public class SessionTests
         Game.Do("click Retry", "wait 1.1");
         Assert.Equal(2, Game.Count("[scene] GamePlay"));
         Assert.Equal(1f, Time.timeScale);
+        Game.Do("click Pause", "click GiveUp", "wait 1", "click FailHome", "wait 1.1");
+        Assert.Equal("MainMenu", Game.Scene);
     }
 
     [Fact]
