@@ -18,16 +18,16 @@ public class MyEvents : MonoBehaviour
 	{
 		// Each event gets an empty listener added at start-up, so it is never without a
 		// subscriber.
-		Disable.AddListener (abc);
-		TriggerEvent.AddListener (abc);
-		TriggerExit.AddListener (abc);
+		Disable.AddListener (EmptyListener);
+		TriggerEvent.AddListener (EmptyListener);
+		TriggerExit.AddListener (EmptyListener);
 	}
     void OnEnable () 
 	{
         Enable.Invoke();
         
 	}
-    void abc()
+    void EmptyListener()
     {
 
     }

@@ -3,7 +3,7 @@ using UnityEngine.UI;
 using GameAnalyticsSDK;
 /// <summary>
 /// Steam progress that fills only while the button is held. It adds 0.001 per step, so 1000 steps
-/// reach full. Each step waits at least 0.01 s and one frame. temp is never reset, so progress
+/// reach full. Each step waits at least 0.01 s and one frame. progress is never reset, so it
 /// carries over between holds.
 /// </summary>
 public class TimerOnSteam : MonoBehaviour
@@ -11,7 +11,7 @@ public class TimerOnSteam : MonoBehaviour
     public GameObject ProgressBar;
     public GameObject NextButton;
     public Text ProgressPercentage;
-    float temp;
+    float progress;
 	void Start ()
     {
 		
@@ -22,7 +22,7 @@ public class TimerOnSteam : MonoBehaviour
 	}
     public void StartMyAction()
     {
-        if (temp < 1)
+        if (progress < 1)
         {
             FillBar();
         }
@@ -36,11 +36,11 @@ public class TimerOnSteam : MonoBehaviour
         // Cancelling first keeps repeated StartMyAction calls from running two Invoke chains and
         // filling at double speed.
         CancelInvoke("FillBar");
-            temp += .001f;
-            ProgressBar.GetComponent<Image>().fillAmount = temp;
-            // For example, a temp of 0.456 shows "46%".
-            ProgressPercentage.text = Mathf.Round(temp * 100) + "%";
-            if (temp >= 1)
+            progress += .001f;
+            ProgressBar.GetComponent<Image>().fillAmount = progress;
+            // For example, a progress of 0.456 shows "46%".
+            ProgressPercentage.text = Mathf.Round(progress * 100) + "%";
+            if (progress >= 1)
             {
                 GameAnalytics.NewDesignEvent("UI_Navigamtion : SPA_Screen : Activity_Completed : (Steam)");
                 NextButton.SetActive(true);

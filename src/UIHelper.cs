@@ -35,7 +35,7 @@ public class UIHelper : MonoBehaviour
 	public GameObject NoRewaredVideoAvailablePanel;
 	public GameObject RewaredVideoAvailablePanel;
 
-	int once;
+	int pauseCount;
 
 	void Awake()
 	{
@@ -211,10 +211,10 @@ public class UIHelper : MonoBehaviour
 		pausePopup.SetActive(true);
 		Constants.isLevelPaused = true;
 		StartCoroutine(WaitToZeroTimeScale());
-		// once counts the pauses on this screen load. Only the first pause shows an interstitial,
-		// and only while RemoveAds is 0.
-		once++;
-	    if(once == 1 && Application.platform == RuntimePlatform.Android && PlayerPrefs.GetInt("RemoveAds") == 0)
+		// pauseCount counts the pauses on this screen load. Only the first pause shows an
+		// interstitial, and only while RemoveAds is 0.
+		pauseCount++;
+	    if(pauseCount == 1 && Application.platform == RuntimePlatform.Android && PlayerPrefs.GetInt("RemoveAds") == 0)
 		{
 		  ConsoliAds.Instance.ShowInterstitial(1);
 		}
@@ -487,43 +487,43 @@ public class UIHelper : MonoBehaviour
 		IAPPlugin.BuyProduct(skuID);
 	}
 
-	public void LoadLevel(string str)
+	public void LoadLevel(string sceneName)
 	{
-		SceneManager.LoadScene(str);
+		SceneManager.LoadScene(sceneName);
 	}
 
 	/// <summary>
-	/// The brush radius becomes 25 only when pref str is 1; DecreaseRadius sets it back to 20 under
-	/// the same condition.
+	/// The brush radius becomes 25 only when pref unlockPref is 1; DecreaseRadius sets it back to 20
+	/// under the same condition.
 	/// </summary>
-	public void IncreaseRadius(string str)
+	public void IncreaseRadius(string unlockPref)
     {
-		if(PlayerPrefs.GetInt(str,0) == 1)
+		if(PlayerPrefs.GetInt(unlockPref,0) == 1)
 		{
            PaintManager.Instance.radius = 25;
 		}
 	}
 
-	public void DecreaseRadius(string str)
+	public void DecreaseRadius(string unlockPref)
     {
-		if(PlayerPrefs.GetInt(str,0) == 1)
+		if(PlayerPrefs.GetInt(unlockPref,0) == 1)
 		{
              PaintManager.Instance.radius = 20;
 		}
 	}
 
-	public void TimeScaleIncrease(string str)
+	public void TimeScaleIncrease(string unlockPref)
 	{
-       if(PlayerPrefs.GetInt(str,0) == 1)
+       if(PlayerPrefs.GetInt(unlockPref,0) == 1)
 	   {
          // Doubles game speed until TimeScaleDecrease sets it back to 1.
          Time.timeScale = 2;
 	   }
 	}
 
-	public void TimeScaleDecrease(string str)
+	public void TimeScaleDecrease(string unlockPref)
 	{
-	   if(PlayerPrefs.GetInt(str,0) == 1)
+	   if(PlayerPrefs.GetInt(unlockPref,0) == 1)
 	   {
 		 Time.timeScale = 1;
 		}
