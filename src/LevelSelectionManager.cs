@@ -50,10 +50,10 @@ public class LevelSelectionManager : MonoBehaviour {
 					levels.transform.GetChild (i).GetChild(3).GetChild (j).GetChild (0).gameObject.SetActive (true);
 				}
 				levels.transform.GetChild (i).GetComponent<Button> ().interactable = true;
-				Debug.Log (levels.transform.GetChild (i).transform .GetChild ( 1).gameObject.name);
+				Debug.Log (levels.transform.GetChild (i).GetChild ( 1).gameObject.name);
 				// Child 2 takes the unlocked sprite and is resized to it.
-				levels.transform.GetChild (i).transform.GetChild (2).gameObject.GetComponent<Image> ().sprite = sp;
-				levels.transform.GetChild (i).transform.GetChild (2).gameObject.GetComponent<Image> ().SetNativeSize();
+				levels.transform.GetChild (i).GetChild (2).gameObject.GetComponent<Image> ().sprite = sp;
+				levels.transform.GetChild (i).GetChild (2).gameObject.GetComponent<Image> ().SetNativeSize();
 			} 	
 		
 		}
@@ -97,7 +97,7 @@ public class LevelSelectionManager : MonoBehaviour {
 
 	public void LoadingFill(){
 
-		loadingImg.transform.GetChild (0).transform.GetChild (0).GetComponent<Image> ().fillAmount += Time.deltaTime;
+		loadingImg.transform.GetChild (0).GetChild (0).GetComponent<Image> ().fillAmount += Time.deltaTime;
 	}
 
 

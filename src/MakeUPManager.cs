@@ -341,8 +341,8 @@ public class MakeUPManager : MonoBehaviour {
 	{
 		if(isBrush1 && PaintManager.Instance.progressManager.value >= 1f)
 		{
-			ToolsPanelBrushes.transform.GetChild(0).transform.gameObject.SetActive(false);
-			ToolsPanelBrushes.transform.GetChild(1).transform.gameObject.SetActive(true);
+			ToolsPanelBrushes.transform.GetChild(0).gameObject.SetActive(false);
+			ToolsPanelBrushes.transform.GetChild(1).gameObject.SetActive(true);
 			ToolsPanelBrushes.GetComponent<TweenPosition>().ResetToBeginning();
 			ToolsPanelBrushes.GetComponent<TweenPosition>().PlayForward();
 			isBrush1 = false;
@@ -355,8 +355,8 @@ public class MakeUPManager : MonoBehaviour {
 		}
 		if(isBrush2 && PaintManager.Instance.progressManager.value >= 1f)
 		{
-			ToolsPanelBrushes.transform.GetChild(1).transform.gameObject.SetActive(false);
-			ToolsPanelBrushes.transform.GetChild(2).transform.gameObject.SetActive(true);
+			ToolsPanelBrushes.transform.GetChild(1).gameObject.SetActive(false);
+			ToolsPanelBrushes.transform.GetChild(2).gameObject.SetActive(true);
 			ToolsPanelBrushes.GetComponent<TweenPosition>().ResetToBeginning();
 			ToolsPanelBrushes.GetComponent<TweenPosition>().PlayForward();
 			isBrush2 = false;
@@ -368,7 +368,7 @@ public class MakeUPManager : MonoBehaviour {
 		}
 		if(isBrush3 && PaintManager.Instance.progressManager.value >= 1f)
 		{
-			ToolsPanelBrushes.transform.GetChild(2).transform.gameObject.SetActive(false);
+			ToolsPanelBrushes.transform.GetChild(2).gameObject.SetActive(false);
 			ToolsPanelBrushes.GetComponent<TweenPosition>().ResetToBeginning();
 			ToolsPanelBrushes.GetComponent<TweenPosition>().PlayForward();
 			// After the last stage the source texture is kept, so painting still works, but the
@@ -399,12 +399,12 @@ public class MakeUPManager : MonoBehaviour {
 	{
 		// The first PlayForward is followed by a reset and a second PlayForward, which restarts
 		// the scale tween from its start.
-		Hint.gameObject.GetComponent<TweenScale>().PlayForward();
-		Hint.gameObject.GetComponent<TweenScale>().ResetToBeginning();
-		Hint.gameObject.GetComponent<TweenScale>().PlayForward();
+		Hint.GetComponent<TweenScale>().PlayForward();
+		Hint.GetComponent<TweenScale>().ResetToBeginning();
+		Hint.GetComponent<TweenScale>().PlayForward();
 	}
 	void HideHint()
 	{
-		Hint.gameObject.GetComponent<TweenScale>().PlayReverse();
+		Hint.GetComponent<TweenScale>().PlayReverse();
 	}
 }

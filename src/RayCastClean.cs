@@ -60,7 +60,7 @@ public class RayCastClean : MonoBehaviour
                     hitTransform.Add(hitInfo.transform.gameObject);
                     // The hair is destroyed after 1 s so it can fall first. Disabling its collider
                     // stops it being hit twice, and clearing isKinematic hands it to physics.
-                    Destroy(hitTransform[hitTransform.IndexOf(hitInfo.transform.gameObject)], 1.0f);
+                    Destroy(hitInfo.transform.gameObject, 1.0f);
                     hitInfo.transform.GetComponent<BoxCollider>().enabled = false;
                     hitInfo.transform.GetComponent<Rigidbody>().isKinematic = false;
                     // Two-frame pluck animation: frame 0 now, frame 1 after 0.2 s. Invoke finds
@@ -91,8 +91,8 @@ public class RayCastClean : MonoBehaviour
                     hitTransform.Add(hitInfo.transform.gameObject);
                     // Doubling the scale gives the pop before the object is destroyed 0.5 s later.
                     // Sixteen hits complete the pimples.
-                    hitTransform[hitTransform.IndexOf(hitInfo.transform.gameObject)].GetComponent<Transform>().localScale = new Vector3(2, 2, 2);
-                    Destroy(hitTransform[hitTransform.IndexOf(hitInfo.transform.gameObject)], 0.5f);
+                    hitInfo.transform.localScale = new Vector3(2, 2, 2);
+                    Destroy(hitInfo.transform.gameObject, 0.5f);
                     hitInfo.transform.GetComponent<BoxCollider>().enabled = false;
                     pimpleCount += 1;
                     ActivitySounds.Instance.PimplePopingSound();
@@ -112,8 +112,8 @@ public class RayCastClean : MonoBehaviour
                     hitTransform.Add(hitInfo.transform.gameObject);
                     // Mathf.Lerp(2, 0, 1) is 0, so the alpha drops to 0 at once. The object is
                     // destroyed 2 s later, and two hits complete the dark circles.
-                    hitTransform[hitTransform.IndexOf(hitInfo.transform.gameObject)].GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, Mathf.Lerp(2, 0, 1));
-                    Destroy(hitTransform[hitTransform.IndexOf(hitInfo.transform.gameObject)], 2.0f);
+                    hitInfo.transform.gameObject.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, Mathf.Lerp(2, 0, 1));
+                    Destroy(hitInfo.transform.gameObject, 2.0f);
                     hitInfo.transform.GetComponent<BoxCollider>().enabled = false;
                     darkCircleCount += 1;
                     ActivitySounds.Instance.ItemDoneSound();

@@ -30,8 +30,8 @@ public class ShootManager : MonoBehaviour
             {
                 Bg.GetComponent<MeshRenderer>().material = BgMats[i];
                 GameAnalytics.NewDesignEvent("UI_Navigation : Shoot_Screen : ScreenShot_BtnClick");
-                GameAnalytics.NewDesignEvent("BgChanged "+ (BgMats[i].name));
-                GameAnalytics.NewDesignEvent("UI_Navigation : Shoot_Screen : Item_Selected :(" + (BgMats[i].name) + ")");
+                GameAnalytics.NewDesignEvent("BgChanged "+ BgMats[i].name);
+                GameAnalytics.NewDesignEvent("UI_Navigation : Shoot_Screen : Item_Selected :(" + BgMats[i].name + ")");
             }
             BGPanel.SetActive(false);
         }

@@ -62,12 +62,12 @@ public class ThemeManager : MonoBehaviour
         {
             if (ConsoliAds.Instance.IsRewardedVideoAvailable(2))
             {
-               GameAnalytics.NewDesignEvent("RewardedVideo : Rewarded_Video_Available_Panel : For" + (gameObj.name));
+               GameAnalytics.NewDesignEvent("RewardedVideo : Rewarded_Video_Available_Panel : For" + gameObj.name);
                 RewaredVideoAvailablePanel.SetActive(true);
             }
             else
             {
-                GameAnalytics.NewDesignEvent("RewardedVideo : No_Rewarded_Video_Available_Panel : For " + (gameObj.name));
+                GameAnalytics.NewDesignEvent("RewardedVideo : No_Rewarded_Video_Available_Panel : For " + gameObj.name);
                 NoRewaredVideoAvailablePanel.SetActive(true);
             }
         }
@@ -79,7 +79,7 @@ public class ThemeManager : MonoBehaviour
     public void RewaredVideo()
     {
         ConsoliAds.Instance.ShowRewardedVideo(2);
-        GameAnalytics.NewDesignEvent("RewardedVideo : Rewared_Video_Has_Been_Showed : For" + (gameObj.name));
+        GameAnalytics.NewDesignEvent("RewardedVideo : Rewared_Video_Has_Been_Showed : For" + gameObj.name);
         // Requests the next ad right after showing one, so another is ready for a different theme.
         ConsoliAds.Instance.LoadRewarded(2);
     }
@@ -113,7 +113,7 @@ public class ThemeManager : MonoBehaviour
         GameAnalytics.NewDesignEvent("UI_Navigation : Theme_Selection_Screen : Next_BtnClick");
         GameAnalytics.NewDesignEvent("UI_Navigation : Theme_Selection_Screen : Screen_Closed");
         // FacePaintTheme is set to 0..3 by SelectTheme before Next runs.
-        GameAnalytics.NewDesignEvent("UI_Navigation : Theme_Selection_Screen : Theme_Selected (" + (Pages[Constants.FacePaintTheme].name) + ")");
+        GameAnalytics.NewDesignEvent("UI_Navigation : Theme_Selection_Screen : Theme_Selected (" + Pages[Constants.FacePaintTheme].name + ")");
     }
     public void Back()
     {
@@ -180,7 +180,7 @@ public class ThemeManager : MonoBehaviour
     {
         TurnPages[counter].SetActive(true);
         TurnPages[counter].GetComponent<TweenScale>().ResetToBeginning();
-        TurnPages[counter].gameObject.GetComponent<TweenScale>().PlayForward();
+        TurnPages[counter].GetComponent<TweenScale>().PlayForward();
     }
     public void HideHint()
     {

@@ -218,8 +218,8 @@ public class ToolManager : MonoBehaviour
 
 	public void OnSelectChangeToolSprite(Sprite sp)
 	{
-		arrayOfTools[arrayIndex].gameObject.GetComponent<Image>().sprite = sp;
-		arrayOfTools[arrayIndex].gameObject.GetComponent<Image>().SetNativeSize();	
+		arrayOfTools[arrayIndex].GetComponent<Image>().sprite = sp;
+		arrayOfTools[arrayIndex].GetComponent<Image>().SetNativeSize();	
 	}
 
 	public void ParticleOn(GameObject particle)
@@ -248,16 +248,16 @@ public class ToolManager : MonoBehaviour
 
 	void ShowHint()
 	{
-		Hint.gameObject.GetComponent<TweenScale>().PlayForward();
+		Hint.GetComponent<TweenScale>().PlayForward();
 		// The reset replays the pop-in from the start, even when the tween last ran forward.
-		Hint.gameObject.GetComponent<TweenScale>().ResetToBeginning();
-		Hint.gameObject.GetComponent<TweenScale>().PlayForward();
-		Hint.gameObject.GetComponent<Image>().sprite = Hints[arrayIndex];
+		Hint.GetComponent<TweenScale>().ResetToBeginning();
+		Hint.GetComponent<TweenScale>().PlayForward();
+		Hint.GetComponent<Image>().sprite = Hints[arrayIndex];
 	}
 
 	void HideHint()
 	{
-		Hint.gameObject.GetComponent<TweenScale>().PlayReverse();
+		Hint.GetComponent<TweenScale>().PlayReverse();
 	}
 
 	public void BoosterInUse()

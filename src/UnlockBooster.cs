@@ -19,7 +19,7 @@ public class UnlockBooster : MonoBehaviour
 	{
 		if(PlayerPrefs.GetInt(gameObject.name,0) == 1)
 		{
-			this.transform.gameObject.SetActive(false);
+			gameObject.SetActive(false);
 		}
 		  
 		Invoke("UnlockAll", 1.0f);
