@@ -40,7 +40,7 @@ public class LevelSelectionManager : MonoBehaviour {
 
 			if (i < levelsUnlocked) {
 
-				Debug.Log (PlayerPrefs.GetInt ("Stars" + (i)));
+				Debug.Log (PlayerPrefs.GetInt ("Stars" + i));
 				// Stars are read from key "Stars" plus the level number counted from 1, e.g. level
 				// at index 0 uses "Stars1".
 				for (int j = 0; j < PlayerPrefs.GetInt ("Stars" + (i + 1)); j++) {

@@ -64,11 +64,9 @@ public class SPAManager : MonoBehaviour
     public void BlackHeadToolOnOff(bool isBlackHead)
     {
         BlackHeadTool.SetActive(isBlackHead);
-        BlackHeadTool.SetActive(isBlackHead);
     }
     public void BlackHeadBtnOnOff(bool isBlackHead)
     {
-        BlackHeadBtn.SetActive(isBlackHead);
         BlackHeadBtn.SetActive(isBlackHead);
     }
     /// <summary>
