@@ -112,7 +112,7 @@ public class RayCastClean : MonoBehaviour
                     hitTransform.Add(hitInfo.transform.gameObject);
                     // Mathf.Lerp(2, 0, 1) is 0, so the alpha drops to 0 at once. The object is
                     // destroyed 2 s later, and two hits complete the dark circles.
-                    hitInfo.transform.gameObject.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, Mathf.Lerp(2, 0, 1));
+                    hitInfo.transform.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, Mathf.Lerp(2, 0, 1));
                     Destroy(hitInfo.transform.gameObject, 2.0f);
                     hitInfo.transform.GetComponent<BoxCollider>().enabled = false;
                     darkCircleCount += 1;
